@@ -1,0 +1,85 @@
+using UnityEngine;
+using UnityEngine.UI;
+/// <summary>
+/// Level picker for the third theme. It has the same layout as the second, but its buttons map to
+/// levels 17 and up.
+/// </summary>
+public class SelectLevel2 : MonoBehaviour {
+	public static int LevelClicked = 1;
+	
+	public Texture locktex;
+	public GUITexture  BG,Back,loading;
+	public GUITexture[] T1Levels;
+	public static int levelnum;
+	
+	public GUITexture[] allTextures;
+	private float buildTexPageWidth = 800;
+	private float buildTexPageHeight =1280 ;
+	void GuiTextureSizer(GUITexture guitextureName, float textureWidth, float textureHeight)
+	{
+		guitextureName.pixelInset = new Rect(0, 0,
+		                                     Screen.width * (textureWidth / buildTexPageWidth),
+		                                     Screen.height * (textureHeight / buildTexPageHeight));
+		
+	}
+	void Start () {
+		
+		GuiTextureSizer(BG, 800, 1280);
+		GuiTextureSizer(loading, 800, 1280);
+		GuiTextureSizer(Back, 300, 95);
+		for (int i=0; i<T1Levels.Length; i++) {
+			GuiTextureSizer(T1Levels[i], 97, 89);
+		}
+		
+		allTextures = gameObject.transform.GetComponentsInChildren<GUITexture> ();
+		
+		for (int i=0; i<allTextures.Length; i++)
+		{			
+			GuiTextureSizer(allTextures[i], allTextures[i].pixelInset.width,allTextures[i].pixelInset.height);			
+		}
+		
+		if(PlayerPrefs.GetInt("UnlockTheme3")<=0)
+		{
+			PlayerPrefs.SetInt("UnlockTheme3",1);
+		}
+		
+		// Locks are drawn from the saved value before it is forced to 8, so the first run locks
+		// from level 1. On later runs the saved 8 applies.
+		LockAll ();
+		PlayerPrefs.SetInt ("UnlockTheme3", 8);
+	}
+	void LockAll()
+	{
+		
+		for(int i=PlayerPrefs.GetInt("UnlockTheme3");i<T1Levels.Length;i++)
+		{
+			T1Levels[i].GetComponent<GUITexture>().texture = locktex;
+		}
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		if (Input.GetMouseButtonDown(0)) {
+			if (Back.GetScreenRect().Contains(Input.mousePosition)) {
+				Application.LoadLevel ("ThemeSelection");
+			}
+			for (int i=0; i<T1Levels.Length; i++) {
+				if (T1Levels [i].GetScreenRect ().Contains (Input.mousePosition) && T1Levels [i].GetComponent<GUITexture>().texture != locktex) {
+					// Offset of 16: the first button of this theme is Level17.
+					levelnum = (i + 1+16);
+					print (levelnum);
+					loading.GetComponent<GUITexture>().enabled = true;
+					Invoke ("LoadNextLevel", 0.5f);
+					
+				}
+			}
+			
+		}
+	}
+	
+	void LoadNextLevel()
+	{
+		string level = "Level" + levelnum.ToString ();
+		Application.LoadLevel (level);
+	}
+}
