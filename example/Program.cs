@@ -58,7 +58,7 @@ bool Run()
 		GUITexture t = go.GetComponent<GUITexture>();
 		Rect r = t ? t.GetScreenRect() : new Rect();
 		if (t && t.enabled && r.x < Screen.width && r.y < Screen.height && r.x + r.width > 0 && r.y + r.height > 0)
-			Console.WriteLine($"  {go.name} at {r.x:0},{r.y:0} size {r.width:0}x{r.height:0}");
+			Console.WriteLine($"  {go.name} at {r.x:0},{r.y:0} size {r.width:0}x{r.height:0} {t.texture?.name}".TrimEnd());
 		Vector3 p = go.transform.position;
 		string text = go.GetComponent<GUIText>()?.text ?? go.GetComponent<Text>()?.text;
 		if (text != null && p.x >= 0 && p.x <= 1 && p.y >= 0 && p.y <= 1)

@@ -63,8 +63,14 @@ public class SelectLevel : MonoBehaviour {
 		NewUI.Instance.ShowHeader();
 		GameManager.isvideos = true;
 		AudioListener.volume = 1;
-		Check ();
 		CheckRate ();
+		// Every child texture is first scaled from its design inset; the named sizes below then set
+		// their own, so no texture is scaled twice.
+		allTextures = gameObject.transform.GetComponentsInChildren<GUITexture> ();
+		for (int i=0; i<allTextures.Length; i++)
+		{			
+			GuiTextureSizer(allTextures[i], allTextures[i].pixelInset.width,allTextures[i].pixelInset.height);			
+		}
 		GuiTextureSizer(BG, 1024, 512);
 		GuiTextureSizer(loading, 1280, 720);
 		GuiTextureSizer(Back, 113, 113);
@@ -89,13 +95,6 @@ public class SelectLevel : MonoBehaviour {
 		}
 		for (int i= 0; i<LevelsImages.Length; i++) {
 			GuiTextureSizer(LevelsImages[i], 704, 436);
-		}
-		// Every child texture is rescaled again from its current inset. Textures sized above are
-		// therefore scaled twice, so the lines above and this loop must stay in this order.
-		allTextures = gameObject.transform.GetComponentsInChildren<GUITexture> ();
-		for (int i=0; i<allTextures.Length; i++)
-		{			
-			GuiTextureSizer(allTextures[i], allTextures[i].pixelInset.width,allTextures[i].pixelInset.height);			
 		}
 		
 		// Zero or a missing key means a fresh install; level 1 must always be playable.
@@ -251,20 +250,20 @@ public class SelectLevel : MonoBehaviour {
 				}
 	}
 	/// <summary>
-	/// Level index i is level i+1, so starting at the stored value skips every reached level.
-	/// Example: progress 4 leaves indices 0-3 open and locks index 4 onward. It only locks and
-	/// never unlocks, so after a skip a page keeps its lock overlays until the scene reloads.
+	/// Level index i is level i+1, so indices below the stored value are open and the rest locked.
+	/// Example: progress 4 leaves indices 0-3 open and locks index 4 onward. Every level is set, so
+	/// a level opened by a skip loses its lock overlay and shows its number.
 	/// </summary>
 	public void LockAll()
 	{
 		
-		for(int i=PlayerPrefs.GetInt("UnlockTheme1");i<AllLevelNumbers.Length;i++)
+		for(int i=0;i<AllLevelNumbers.Length;i++)
 		{
-			AllLevelNumbers[i].gameObject.SetActive(false);
+			AllLevelNumbers[i].gameObject.SetActive(i<PlayerPrefs.GetInt("UnlockTheme1"));
 		}
-		for(int i=PlayerPrefs.GetInt("UnlockTheme1");i<T1Levels.Length;i++)
+		for(int i=0;i<T1Levels.Length;i++)
 		{
-			T1Levels[i].transform.GetChild(0).gameObject.SetActive(true);
+			T1Levels[i].transform.GetChild(0).gameObject.SetActive(i>=PlayerPrefs.GetInt("UnlockTheme1"));
 			print("Lena");
 		}
 	}
@@ -289,7 +288,6 @@ public class SelectLevel : MonoBehaviour {
 				Invoke ("back", 0.5f);
 			}
 		}
-		// Check also runs once in Start, so a press in the first frame is handled twice.
 		Check ();
 	}
 	void Check()

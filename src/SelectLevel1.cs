@@ -24,20 +24,18 @@ public class SelectLevel1 : MonoBehaviour {
 	}
 	void Start () {
 		
-		// The full-page textures get full screen size, which the second pass over child textures
-		// then scales again.
-		GuiTextureSizer(BG, 800, 1280);
-		GuiTextureSizer(loading, 800, 1280);
-		GuiTextureSizer(Back, 300, 95);
-		for (int i=0; i<T1Levels.Length; i++) {
-			GuiTextureSizer(T1Levels[i], 97, 89);
-		}
-		
 		allTextures = gameObject.transform.GetComponentsInChildren<GUITexture> ();
 		
 		for (int i=0; i<allTextures.Length; i++)
 		{			
 			GuiTextureSizer(allTextures[i], allTextures[i].pixelInset.width,allTextures[i].pixelInset.height);			
+		}
+		
+		GuiTextureSizer(BG, 800, 1280);
+		GuiTextureSizer(loading, 800, 1280);
+		GuiTextureSizer(Back, 300, 95);
+		for (int i=0; i<T1Levels.Length; i++) {
+			GuiTextureSizer(T1Levels[i], 97, 89);
 		}
 		
 		if(PlayerPrefs.GetInt("UnlockTheme2")<=0)

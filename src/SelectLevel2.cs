@@ -24,13 +24,6 @@ public class SelectLevel2 : MonoBehaviour {
 	}
 	void Start () {
 		
-		GuiTextureSizer(BG, 800, 1280);
-		GuiTextureSizer(loading, 800, 1280);
-		GuiTextureSizer(Back, 300, 95);
-		for (int i=0; i<T1Levels.Length; i++) {
-			GuiTextureSizer(T1Levels[i], 97, 89);
-		}
-		
 		allTextures = gameObject.transform.GetComponentsInChildren<GUITexture> ();
 		
 		for (int i=0; i<allTextures.Length; i++)
@@ -38,15 +31,21 @@ public class SelectLevel2 : MonoBehaviour {
 			GuiTextureSizer(allTextures[i], allTextures[i].pixelInset.width,allTextures[i].pixelInset.height);			
 		}
 		
+		GuiTextureSizer(BG, 800, 1280);
+		GuiTextureSizer(loading, 800, 1280);
+		GuiTextureSizer(Back, 300, 95);
+		for (int i=0; i<T1Levels.Length; i++) {
+			GuiTextureSizer(T1Levels[i], 97, 89);
+		}
+		
 		if(PlayerPrefs.GetInt("UnlockTheme3")<=0)
 		{
 			PlayerPrefs.SetInt("UnlockTheme3",1);
 		}
 		
-		// Locks are drawn from the saved value before it is forced to 8, so the first run locks
-		// from level 1. On later runs the saved 8 applies.
-		LockAll ();
+		// Forced to 8 before the locks are drawn, so levels 1-8 of this theme always open.
 		PlayerPrefs.SetInt ("UnlockTheme3", 8);
+		LockAll ();
 	}
 	void LockAll()
 	{
