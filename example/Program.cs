@@ -60,7 +60,9 @@ bool Run()
 		if (t && t.enabled && r.x < Screen.width && r.y < Screen.height && r.x + r.width > 0 && r.y + r.height > 0)
 			Console.WriteLine($"  {go.name} at {r.x:0},{r.y:0} size {r.width:0}x{r.height:0} {t.texture?.name}".TrimEnd());
 		Vector3 p = go.transform.position;
-		string text = go.GetComponent<GUIText>()?.text ?? go.GetComponent<Text>()?.text;
+		GUIText label = go.GetComponent<GUIText>();
+		Text uiText = go.GetComponent<Text>();
+		string text = label && label.enabled ? label.text : uiText && uiText.enabled ? uiText.text : null;
 		if (text != null && p.x >= 0 && p.x <= 1 && p.y >= 0 && p.y <= 1)
 			Console.WriteLine($"  {go.name} \"{text}\"");
 	}

@@ -218,8 +218,7 @@ namespace UnityEngine
 		public static object Call(object target, string method, params object[] args)
 		{
 			MethodInfo m = target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			try { return m == null ? null : m.Invoke(target, args); }
-			catch (TargetInvocationException e) { throw e.InnerException; }
+			return m == null ? null : m.Invoke(target, args);
 		}
 
 		/// <summary>A left press at screen pixel x,y (origin bottom-left) that lasts the next frame.</summary>

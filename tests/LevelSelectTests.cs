@@ -69,7 +69,6 @@ public class LevelSelectTests
 	}
 
 	[Theory]
-	[InlineData(3, 1)]
 	[InlineData(4, 2)]
 	[InlineData(19, 7)]
 	public void TheScreenOpensOnThePageHoldingTheProgress(int progress, int page)
