@@ -362,8 +362,7 @@ public class SelectLevel : MonoBehaviour {
 				}
 			}
 			#endregion
-			// The arrows are not blocked by open popups, unlike the other buttons.
-			if (leftarrow.GetScreenRect().Contains(Input.mousePosition)) {
+			if (leftarrow.GetScreenRect().Contains(Input.mousePosition) && !StoreOffer.gameObject.activeInHierarchy && !RateItObj.gameObject.activeInHierarchy) {
 				iTween.PunchScale(leftarrow.gameObject,iTween.Hash("x",-0.01,"y",-0.01));
 				SoundController.Static.PlayClickSound();
 				// Page number stays within 1..7. The move is delayed so the punch animation is
@@ -373,7 +372,7 @@ public class SelectLevel : MonoBehaviour {
 				Invoke("CheckLevelPosition",0.2f);
 			}
 			
-			if (rightarrow.GetScreenRect().Contains(Input.mousePosition)) {
+			if (rightarrow.GetScreenRect().Contains(Input.mousePosition) && !StoreOffer.gameObject.activeInHierarchy && !RateItObj.gameObject.activeInHierarchy) {
 				iTween.PunchScale(rightarrow.gameObject,iTween.Hash("x",-0.01,"y",-0.01));
 				SoundController.Static.PlayClickSound();
 				if (no<7)

@@ -43,8 +43,9 @@ public class SelectLevel1 : MonoBehaviour {
 			PlayerPrefs.SetInt("UnlockTheme2",1);
 		}
 		
-		// This overrides the stored progress every time, so levels 1-8 of this theme always open
-		// whatever was saved.
+		// Raised to 8 before the locks are drawn, so levels 1-8 of this theme always open; progress
+		// saved past 8 is kept.
+		if(PlayerPrefs.GetInt("UnlockTheme2")<8)
 		PlayerPrefs.SetInt ("UnlockTheme2", 8);
 		LockAll ();
 	}

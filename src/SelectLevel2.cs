@@ -43,7 +43,9 @@ public class SelectLevel2 : MonoBehaviour {
 			PlayerPrefs.SetInt("UnlockTheme3",1);
 		}
 		
-		// Forced to 8 before the locks are drawn, so levels 1-8 of this theme always open.
+		// Raised to 8 before the locks are drawn, so levels 1-8 of this theme always open; progress
+		// saved past 8 is kept.
+		if(PlayerPrefs.GetInt("UnlockTheme3")<8)
 		PlayerPrefs.SetInt ("UnlockTheme3", 8);
 		LockAll ();
 	}

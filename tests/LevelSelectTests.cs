@@ -238,9 +238,9 @@ public class LevelSelectTests
 	}
 
 	[Theory]
-	[InlineData("SelectLevel1", "Level9")]
-	[InlineData("SelectLevel2", "Level17")]
-	public void PortraitScreensOpenEightLevelsAndLoadTheTappedOne(string scene, string first)
+	[InlineData("SelectLevel1", "Level9", "UnlockTheme2")]
+	[InlineData("SelectLevel2", "Level17", "UnlockTheme3")]
+	public void PortraitScreensOpenEightLevelsAndLoadTheTappedOne(string scene, string first, string progress)
 	{
 		Screen.width = 800;
 		Screen.height = 1280;
@@ -258,5 +258,12 @@ public class LevelSelectTests
 		Assert.Equal(first, Application.loadedLevelName);
 		Tap(s.Back);
 		Assert.Equal("ThemeSelection", Application.loadedLevelName);
+		// Progress saved past eight is kept and opens its levels.
+		Engine.Clear();
+		PlayerPrefs.SetInt(progress, 10);
+		s = Scenes.Build(scene);
+		Engine.Frame();
+		Assert.Equal(10, PlayerPrefs.GetInt(progress));
+		Assert.NotSame(s.locktex, s.T1Levels[9].texture);
 	}
 }
