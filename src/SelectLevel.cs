@@ -220,33 +220,33 @@ public class SelectLevel : MonoBehaviour {
 		// right arrow.
 		if (PlayerPrefs.GetInt ("UnlockTheme1") <= 3) {
 			no=1;
-				left();
+				ShowPage1();
 
 
 				}
 		if (PlayerPrefs.GetInt ("UnlockTheme1") > 3 && PlayerPrefs.GetInt ("UnlockTheme1") <= 6) {
 			no=2;
-			center();
+			ShowPage2();
 		}
 		if (PlayerPrefs.GetInt ("UnlockTheme1") > 6 && PlayerPrefs.GetInt ("UnlockTheme1") <= 9) {
 			no=3;
-			right();
+			ShowPage3();
 		}
 		if (PlayerPrefs.GetInt ("UnlockTheme1") > 9 && PlayerPrefs.GetInt ("UnlockTheme1") <= 12) {
 			no=4;
-			Completeright();
+			ShowPage4();
 		}
 		if (PlayerPrefs.GetInt ("UnlockTheme1") > 12 &&PlayerPrefs.GetInt ("UnlockTheme1") <= 15) {
 			no=5;
-			Completeright1();
+			ShowPage5();
 		}
 		if (PlayerPrefs.GetInt ("UnlockTheme1") > 15 && PlayerPrefs.GetInt ("UnlockTheme1") <= 18) {
 			no=6;
-			Cmpleteleftnew_1();
+			ShowPage6();
 				}
 		if (PlayerPrefs.GetInt ("UnlockTheme1") > 18) {
 			no=7;
-			Cmpleteleftnew_2();
+			ShowPage7();
 				}
 	}
 	/// <summary>
@@ -387,19 +387,19 @@ public class SelectLevel : MonoBehaviour {
 	void CheckLevelPosition()
 	{
 		if(no==1)
-		{left();}
+		{ShowPage1();}
 		if(no==2)
-		{center();}
+		{ShowPage2();}
 		if(no==3)
-		{right();}
+		{ShowPage3();}
 		if(no==4)
-		{Completeright();}
+		{ShowPage4();}
 		if(no==5)
-		{Completeright1();}
+		{ShowPage5();}
 		if(no==6)
-		{Cmpleteleftnew_1();}
+		{ShowPage6();}
 		if(no==7)
-		{Cmpleteleftnew_2();}
+		{ShowPage7();}
 	}
 	/// <summary>
 	/// The level scene is named from its number, such as "Level5", and is loaded through the
@@ -419,7 +419,7 @@ public class SelectLevel : MonoBehaviour {
 	/// Each page method puts its own set at the visible x of 0.025 and moves the other six to x 10,
 	/// off screen. The first and last pages also hide the arrow that would go past the end.
 	/// </summary>
-	void left(){
+	void ShowPage1(){
 		set1.transform.position = new Vector3 (0.025f, -0.17f, 0);
 		set2.transform.position = new Vector3 (10f, -0.17f, 0);
 		set3.transform.position = new Vector3 (10f, -0.17f, 0);
@@ -430,7 +430,7 @@ public class SelectLevel : MonoBehaviour {
 		leftarrow.gameObject.SetActive(false);
 		rightarrow.gameObject.SetActive(true);
 	}
-	void center(){
+	void ShowPage2(){
 		set2.transform.position = new Vector3 (0.025f, -0.17f, 0);
 		set1.transform.position = new Vector3 (10f, -0.17f, 0);
 		set3.transform.position = new Vector3 (10f, -0.17f, 0);
@@ -441,7 +441,7 @@ public class SelectLevel : MonoBehaviour {
 		leftarrow.gameObject.SetActive(true);
 		rightarrow.gameObject.SetActive(true);
 	}
-	void right(){
+	void ShowPage3(){
 		set4.transform.position = new Vector3 (10f, -0.17f, 0);
 		set3.transform.position = new Vector3 (0.025f, -0.17f, 0);
 		set1.transform.position = new Vector3 (10f, -0.17f, 0);
@@ -452,7 +452,7 @@ public class SelectLevel : MonoBehaviour {
 		leftarrow.gameObject.SetActive(true);
 		rightarrow.gameObject.SetActive(true);
 	}
-	void Completeright(){
+	void ShowPage4(){
 		set4.transform.position = new Vector3 (0.025f, -0.17f, 0);
 		set3.transform.position = new Vector3 (10f, -0.17f, 0);
 		set1.transform.position = new Vector3 (10f, -0.17f, 0);
@@ -463,7 +463,7 @@ public class SelectLevel : MonoBehaviour {
 		leftarrow.gameObject.SetActive(true);
 		rightarrow.gameObject.SetActive(true);
 	}
-	void Completeright1(){
+	void ShowPage5(){
 		set4.transform.position = new Vector3 (10f, -0.17f, 0);
 		set3.transform.position = new Vector3 (10f, -0.17f, 0);
 		set1.transform.position = new Vector3 (10f, -0.17f, 0);
@@ -474,7 +474,7 @@ public class SelectLevel : MonoBehaviour {
 		leftarrow.gameObject.SetActive(true);
 		rightarrow.gameObject.SetActive(true);
 	}
-	void Cmpleteleftnew_1(){
+	void ShowPage6(){
 		set4.transform.position = new Vector3 (10f, -0.17f, 0);
 		set3.transform.position = new Vector3 (10f, -0.17f, 0);
 		set1.transform.position = new Vector3 (10f, -0.17f, 0);
@@ -485,7 +485,7 @@ public class SelectLevel : MonoBehaviour {
 		leftarrow.gameObject.SetActive(true);
 		rightarrow.gameObject.SetActive(true);
 	}
-	void Cmpleteleftnew_2(){
+	void ShowPage7(){
 		set4.transform.position = new Vector3 (10f, -0.17f, 0);
 		set3.transform.position = new Vector3 (10f, -0.17f, 0);
 		set1.transform.position = new Vector3 (10f, -0.17f, 0);
