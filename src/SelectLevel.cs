@@ -88,7 +88,7 @@ public class SelectLevel : MonoBehaviour {
 		LockImageForLevel.enabled = false;
 		// Level buttons and their first child, the lock overlay, share one size so the overlay
 		// covers the button exactly.
-		GuiTextureSizer(SelectedOBJ.transform.GetComponent<GUITexture>(),308,318);
+		GuiTextureSizer(SelectedOBJ.GetComponent<GUITexture>(),308,318);
 		for (int i=0; i<T1Levels.Length; i++) {
 			GuiTextureSizer(T1Levels[i],308,318);
 			GuiTextureSizer(T1Levels[i].transform.GetChild(0).GetComponent<GUITexture>(),308,318);
@@ -353,11 +353,11 @@ public class SelectLevel : MonoBehaviour {
 					#region Store
 					for(int j=0;j<LevelsImages.Length;j++)
 					{
-						LevelsImages[j].GetComponent<GUITexture>().enabled = false;
+						LevelsImages[j].enabled = false;
 					}
 					// Assumes LevelsImages has at least as many entries as T1Levels; otherwise
 					// this index is out of range.
-					LevelsImages[i].GetComponent<GUITexture>().enabled = true;
+					LevelsImages[i].enabled = true;
 					#endregion
 				}
 			}

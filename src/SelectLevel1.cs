@@ -56,7 +56,7 @@ public class SelectLevel1 : MonoBehaviour {
 		// that texture.
 		for(int i=PlayerPrefs.GetInt("UnlockTheme2");i<T1Levels.Length;i++)
 		{
-			T1Levels[i].GetComponent<GUITexture>().texture = locktex;
+			T1Levels[i].texture = locktex;
 		}
 	}
 	
@@ -67,11 +67,11 @@ public class SelectLevel1 : MonoBehaviour {
 				Application.LoadLevel ("ThemeSelection");
 				}
 			for (int i=0; i<T1Levels.Length; i++) {
-				if (T1Levels [i].GetScreenRect ().Contains (Input.mousePosition) && T1Levels [i].GetComponent<GUITexture>().texture != locktex) {
+				if (T1Levels [i].GetScreenRect ().Contains (Input.mousePosition) && T1Levels [i].texture != locktex) {
 					// Offset of 8: the first button of this theme is Level9.
 					levelnum = (i + 1)+8;
 					print (levelnum);
-					loading.GetComponent<GUITexture>().enabled = true;
+					loading.enabled = true;
 					Invoke ("LoadNextLevel", 0.5f);
 					
 				}

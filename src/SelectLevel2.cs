@@ -54,7 +54,7 @@ public class SelectLevel2 : MonoBehaviour {
 		
 		for(int i=PlayerPrefs.GetInt("UnlockTheme3");i<T1Levels.Length;i++)
 		{
-			T1Levels[i].GetComponent<GUITexture>().texture = locktex;
+			T1Levels[i].texture = locktex;
 		}
 	}
 	
@@ -65,11 +65,11 @@ public class SelectLevel2 : MonoBehaviour {
 				Application.LoadLevel ("ThemeSelection");
 			}
 			for (int i=0; i<T1Levels.Length; i++) {
-				if (T1Levels [i].GetScreenRect ().Contains (Input.mousePosition) && T1Levels [i].GetComponent<GUITexture>().texture != locktex) {
+				if (T1Levels [i].GetScreenRect ().Contains (Input.mousePosition) && T1Levels [i].texture != locktex) {
 					// Offset of 16: the first button of this theme is Level17.
 					levelnum = (i + 1+16);
 					print (levelnum);
-					loading.GetComponent<GUITexture>().enabled = true;
+					loading.enabled = true;
 					Invoke ("LoadNextLevel", 0.5f);
 					
 				}
