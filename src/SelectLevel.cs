@@ -308,8 +308,7 @@ public class SelectLevel : MonoBehaviour {
 			{
 				SoundController.Static.PlayClickSound();
 				Debug.Log("SkipTheLevel");
-				int Lev = PlayerPrefs.GetInt("UnlockTheme1");
-				PlayerPrefs.SetInt("UnlockTheme1",(Lev+1));
+				PlayerPrefs.SetInt("UnlockTheme1",PlayerPrefs.GetInt("UnlockTheme1")+1);
 				CheckLocks();
 			}
 			if (Back.GetScreenRect().Contains(Input.mousePosition) && !StoreOffer.gameObject.activeInHierarchy && !RateItObj.gameObject.activeInHierarchy) {

@@ -82,8 +82,7 @@ public class SelectLevel1 : MonoBehaviour {
 	
 	void LoadNextLevel()
 	{
-		string level = "Level" + levelnum.ToString ();
 		// Loads the level scene directly, with no loading scene in between.
-		Application.LoadLevel (level);
+		Application.LoadLevel ("Level" + levelnum.ToString ());
 	}
 }

@@ -80,7 +80,6 @@ public class SelectLevel2 : MonoBehaviour {
 	
 	void LoadNextLevel()
 	{
-		string level = "Level" + levelnum.ToString ();
-		Application.LoadLevel (level);
+		Application.LoadLevel ("Level" + levelnum.ToString ());
 	}
 }
