@@ -72,7 +72,7 @@ public class SelectLevel : MonoBehaviour {
 			GuiTextureSizer(allTextures[i], allTextures[i].pixelInset.width,allTextures[i].pixelInset.height);			
 		}
 		GuiTextureSizer(BG, 1024, 512);
-		GuiTextureSizer(loading, 1280, 720);
+		GuiTextureSizer(loading, buildTexPageWidth, buildTexPageHeight);
 		GuiTextureSizer(Back, 113, 113);
 		GuiTextureSizer(ls_title, 318,44);
 		GuiTextureSizer(mgbtn, 134,114);
@@ -82,7 +82,7 @@ public class SelectLevel : MonoBehaviour {
 		GuiTextureSizer(rightarrow, 48, 54);
 		GuiTextureSizer(unlockall, 218, 88);
 		GuiTextureSizer(SkipLevel, 152, 52);
-		GuiTextureSizer(LevelSelBg, 1280, 720);
+		GuiTextureSizer(LevelSelBg, buildTexPageWidth, buildTexPageHeight);
 		GuiTextureSizer(SelectLevelImg,520 , 96);
 		GuiTextureSizer(LockImageForLevel, 616, 344);
 		LockImageForLevel.enabled = false;

@@ -31,8 +31,8 @@ public class SelectLevel2 : MonoBehaviour {
 			GuiTextureSizer(allTextures[i], allTextures[i].pixelInset.width,allTextures[i].pixelInset.height);			
 		}
 		
-		GuiTextureSizer(BG, 800, 1280);
-		GuiTextureSizer(loading, 800, 1280);
+		GuiTextureSizer(BG, buildTexPageWidth, buildTexPageHeight);
+		GuiTextureSizer(loading, buildTexPageWidth, buildTexPageHeight);
 		GuiTextureSizer(Back, 300, 95);
 		for (int i=0; i<T1Levels.Length; i++) {
 			GuiTextureSizer(T1Levels[i], 97, 89);
